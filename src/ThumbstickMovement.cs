@@ -19,7 +19,7 @@ public class ThumbstickMovement : MonoBehaviour
 			Vector3 direction = mainCamera.transform.forward;
 			// Only the stick's y axis moves the player, along the camera's full forward, including
 			// any up or down tilt.
-			transform.position += direction * forwardAxis * speed;
+			transform.position += direction * forwardAxis * speed * Time.deltaTime;
 			Debug.Log(inputAxis.ToString());
 		}
 	}

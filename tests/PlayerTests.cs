@@ -63,16 +63,17 @@ public class ThumbstickMovementTests
 		movement.controller = hand;
 		movement.mainCamera = camera;
 		movement.speed = 2;
+		Time.deltaTime = 0.5f;
 		movement.gameObject.SendMessage("Update");
 		movement.gameObject.SendMessage("Update");
 		return movement.transform.position;
 	}
 
 	[Fact]
-	public void StickYMovesAlongTheTiltedCameraForward()
+	public void StickYMovesAlongTheTiltedCameraForwardBySpeedPerSecond()
 	{
 		var position = PositionAfterTwoFrames(CommonUsages.primary2DAxis);
-		Assert.Equal((0, 1.2, 1.6), (position.x, Math.Round(position.y, 4), Math.Round(position.z, 4)));
+		Assert.Equal((0, 0.6, 0.8), (position.x, Math.Round(position.y, 4), Math.Round(position.z, 4)));
 	}
 
 	[Fact]
