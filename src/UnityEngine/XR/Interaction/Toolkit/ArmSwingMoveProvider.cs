@@ -96,7 +96,7 @@ namespace UnityEngine.XR.Interaction.Toolkit
 
 			var combinedValue = Vector2.zero;
 			var inputUsage = CommonUsages.triggerButton;
-			var velocityVector = CommonUsages.deviceVelocity;
+			var velocityUsage = CommonUsages.deviceVelocity;
 
 			for (var index = 0; index < m_Controllers.Count; index++)
 			{
@@ -105,7 +105,7 @@ namespace UnityEngine.XR.Interaction.Toolkit
 				var c = m_Controllers[index] as XRController;
 				if (c != null && c.enableInputActions)
 				{
-					if(c.inputDevice.TryGetFeatureValue(velocityVector, out Vector3 velocity))
+					if(c.inputDevice.TryGetFeatureValue(velocityUsage, out Vector3 velocity))
 					{
 						bool isPressed;
 						// If the trigger can't be read, isPressed stays false and that hand adds
